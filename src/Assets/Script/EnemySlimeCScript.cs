@@ -1,0 +1,249 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class EnemySlimeCScript : MonoBehaviour
+{
+    public BoxCollider2D Colaider;
+    public Rigidbody2D rb2D;
+
+    public float playerPos;
+
+    private Transform player;
+
+    public float rangeAttack;
+
+    public float actualHP;
+
+    public bool KnockBack;
+
+    public float DamageA,DamageB;
+
+    public float Exp;
+    public float maxHP;
+
+    public float ClassPoints;
+    public float ClassPointsB;
+
+    public float OnAttack;
+    public float OnPlay;
+
+    public AudioSource audioSource;
+    public AudioClip soundEnemy;
+
+    public GameObject HitParticles,EnDefPartic;
+
+    public Transform PointImpact,spawnParticles;
+
+    public GameObject ItemDropA,ItemDropB;
+
+    public Transform spawnDrop;
+    // Start is called before the first frame update
+    void Start()
+    {
+        player = GameObject.FindGameObjectWithTag("Player").transform;
+
+        KnockBack = false;
+
+        if (GameStatusScript.TotalExp < 2500)
+        {
+            maxHP = 16;
+        }
+        if (GameStatusScript.TotalExp >= 2500 && GameStatusScript.TotalExp < 4500)
+        {
+            maxHP = 22;
+        }
+        if (GameStatusScript.TotalExp >= 4500 && GameStatusScript.TotalExp < 7500)
+        {
+            maxHP = 34;
+        }
+        if (GameStatusScript.TotalExp >= 7500)
+        {
+            maxHP = 52;
+        }
+        actualHP=maxHP;
+
+        rangeAttack = 3;
+        Exp = 7;
+        ClassPoints = 12;
+        ClassPointsB = 19;
+
+        OnAttack = 0;
+        OnPlay = 0;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+       playerPos = Vector2.Distance(transform.position,player.position);
+
+        if(playerPos > rangeAttack)
+        {
+            OnPlay = 0;
+        }
+    }
+
+    public void SpawnParticlesVoid()
+    {
+        Instantiate(EnDefPartic,spawnParticles.position,spawnParticles.rotation);
+    }
+
+    public void HitParticlesVoid()
+    {
+        Instantiate(HitParticles,PointImpact.position,PointImpact.rotation);
+    }
+
+
+    public void PlaySound()
+    {
+        audioSource.clip=soundEnemy;
+        audioSource.Play();
+    }
+
+    public void DownHP()
+    {
+        if(GameStatusScript.Attack == 0)
+        {
+            DamageA = 1;
+        }
+        if(GameStatusScript.Attack >= 10 && GameStatusScript.Attack < 100)
+        {
+            DamageA = 2+(GameStatusScript.Attack/10f);
+        }
+        if(GameStatusScript.Attack >= 100 && GameStatusScript.Attack < 300)
+        {
+            DamageA = 3+(GameStatusScript.Attack/10f);
+        }
+        if(GameStatusScript.Attack >= 300 && GameStatusScript.Attack < 500)
+        {
+            DamageA = 5+(GameStatusScript.Attack/10f);
+        }
+        if(GameStatusScript.Attack >= 500 && GameStatusScript.Attack < 800)
+        {
+            DamageA = 6+(GameStatusScript.Attack/10f);
+        }
+        if(GameStatusScript.Attack >= 800)
+        {
+            DamageA = 7+(GameStatusScript.Attack/10f);
+        }
+
+        if(GameStatusScript.Power == 0)
+        {
+            DamageB = 2;
+        }
+        if(GameStatusScript.Power == 10)
+        {
+            DamageB = 3;
+        }
+        if(GameStatusScript.Power == 20)
+        {
+            DamageB = 5;
+        }
+        if(GameStatusScript.Power == 30)
+        {
+            DamageB = 6;
+        }
+
+        actualHP -= 2+(DamageA+DamageB);
+    }
+
+    public void DownHPM()
+    {
+        if(GameStatusScript.Mana != 0)
+        {
+            actualHP-=12+(GameStatusScript.Mana/10f);
+        }
+        else{
+            actualHP-=12;
+        }
+    }
+
+    public void CheckHP()
+    {        
+        if(actualHP <= 0)
+        {   
+            actualHP=0;
+
+            if(GameStatusScript.ExpFarm == 1)
+            {
+                GameStatusScript.Exp+=Exp*2;
+                GameStatusScript.ClassPoints += ClassPointsB;
+            }
+            else
+            {
+                GameStatusScript.Exp+=Exp;
+                GameStatusScript.ClassPoints += ClassPoints;
+            }
+
+            GameStatusScript.TotalExp+=Exp;
+
+            SpawnDropVoid();
+            Destroy(this.gameObject);
+        }
+
+        
+            
+    }
+
+    public void Standing()
+    {
+        rb2D.velocity = new Vector2(0,0);
+    }
+    public void OnTriggerEnter2D(Collider2D col)
+    {
+        if(col.CompareTag("Sword") && KnockBack == false)
+        {
+            DownHP();
+            CheckHP();
+            HitParticlesVoid();
+             StartCoroutine(OutOfKnockBack());
+        }
+        if(col.CompareTag("Magic") && KnockBack == false)
+        {
+            DownHPM();
+            CheckHP();
+            HitParticlesVoid();
+             StartCoroutine(OutOfKnockBack());
+        }
+        if(col.CompareTag("Player") && OnPlay == 1)
+        {
+            StartCoroutine(PlaySoundVoid());
+        }
+    }
+
+    public void SpawnDropVoid()
+    {
+        int WichItem;
+        WichItem = Random.Range(0,2);
+
+        if(Random.Range(0,3) == 1)
+        {
+            if(WichItem == 0)
+            {
+                Instantiate(ItemDropA,spawnDrop.position,spawnDrop.rotation);
+            }
+            if(WichItem == 1)
+            {
+                Instantiate(ItemDropB,spawnDrop.position,spawnDrop.rotation);
+            }
+
+        }
+
+    }
+
+    IEnumerator OutOfKnockBack()
+    {
+        KnockBack = true;
+        yield return new WaitForSeconds(0.3f);
+        KnockBack = false;
+    }
+
+    IEnumerator PlaySoundVoid()
+    {
+        OnPlay = 1;
+        PlaySound();
+        yield return new WaitForSeconds(1.5f);
+        OnPlay = 0;
+    }
+}

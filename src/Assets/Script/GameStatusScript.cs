@@ -1,0 +1,166 @@
+using UnityEngine;
+
+public class GameStatusScript : MonoBehaviour
+{
+    private GameStatusScript gameStatusScript;
+
+    public static float NewGame;
+
+    public static float MaxHealth,Health;
+    public static float MaxMagic,Magic;
+    public static float Defense,Attack,Power,Mana,Agility;
+    public static float Exp,ExpFarm,TotalExp;
+    public static float TotalClassPoints;
+    public static float Load,Save;
+    public static float AddClassPoints;
+    public static float ClassPoints,Damage;
+    public static float timer,score;
+
+    public static float BossA,SwordB,Class,EnemyN;
+
+    public static float WichRoom;
+
+    public float NewGamefloat;
+
+    public float MaxHealthfloat,Healthfloat;
+    public float MaxMagicfloat,Magicfloat;
+    public float Defensefloat,Attackfloat,Powerfloat,Manafloat,Agilityfloat;
+    public float Expfloat,ExpFarmfloat,TotalExpfloat;
+    public float TotalClassPointsfloat;
+
+    public float BossAfloat,SwordBfloat,Classfloat,EnemyNfloat;
+
+    public float WichRoomfloat;
+
+    public static float screenSize;
+    public float screenSizefloat;
+
+    public static bool fullScreenOnBool;
+    public bool fullScreenOnBoolbool;
+
+    public int screenHight,screenLenght;
+
+    private void Awake() 
+    {
+        screenSize=0;
+        screenLenght=720;
+        screenHight=1280;
+        fullScreenOnBool=false;
+
+        Screen.SetResolution(screenHight,screenLenght,fullScreenOnBool);
+    }
+
+    void Start()
+    {
+        gameStatusScript=this;
+        DontDestroyOnLoad(this);
+
+        if(gameStatusScript != this)
+        {
+            Destroy(gameObject);
+        }    
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        NewGamefloat = NewGame;
+
+        MaxHealthfloat = MaxHealth;
+        Healthfloat = Health;
+
+        MaxMagicfloat = MaxMagic;
+        Magicfloat = Magic;
+
+        Defensefloat = Defense;
+        Attackfloat = Attack;
+        Powerfloat = Power;
+        Manafloat = Mana;
+        Agilityfloat = Agility;
+
+        Expfloat = Exp;
+        TotalExpfloat = TotalExp;
+        TotalClassPointsfloat = TotalClassPoints;
+
+        BossAfloat = BossA;
+        SwordBfloat = SwordB;
+        EnemyNfloat = EnemyN;
+        Classfloat = Class;
+        ExpFarmfloat = ExpFarm;
+
+        WichRoomfloat = WichRoom;
+
+        fullScreenOnBoolbool = fullScreenOnBool; 
+        screenSizefloat = screenSize;
+
+        if(AddClassPoints == 1)
+        {
+            AddClassPointsVoid();
+        }
+        if(AddClassPoints == 0)
+        {
+            timer += Time.deltaTime;
+        }
+
+        SetResolutionVoid();
+    }
+
+    public void SetResolutionVoid()
+    {
+        if(screenSize == 0)
+        {
+            screenLenght=720;
+            screenHight=1280;
+        }
+        if(screenSize == 1)
+        {
+            screenLenght=768;
+            screenHight=1360;
+        }
+        if(screenSize == 2)
+        {
+            screenLenght=720;
+            screenHight=1280;
+        }
+        if(screenSize == 3)
+        {
+            screenLenght=504;
+            screenHight=890;
+            fullScreenOnBool=false;
+        }
+
+        Screen.fullScreen=fullScreenOnBool;
+        Screen.SetResolution(screenHight,screenLenght,fullScreenOnBool);
+    }
+
+    public void AddClassPointsVoid()
+    {
+        if(timer>0 && timer<=600)
+        {
+            score = 100;
+        }
+        else if(timer>600 && timer<=1500)
+        {
+            score = 160;
+        }
+        else if(timer>1500 && timer<=3500)
+        {
+            score = 360;
+        }
+        else if(timer > 3500)
+        {
+            score = 355;
+        }
+
+        float add = score-(timer*0.1f);
+
+        float sum = ClassPoints + add - Damage;
+
+        TotalClassPoints+=sum;
+        timer=0;
+        timer = Time.deltaTime;
+        AddClassPoints=0;
+        sum=0;
+        Damage=0;
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class MPPotionScript : MonoBehaviour
+{   
+    public BoxCollider2D Colaider;
+
+    public float Picked;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        Picked = 0;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    private void OnTriggerEnter2D(Collider2D col) 
+    {
+        if(col.CompareTag("Player") && Picked == 0)
+        {
+            Picked = 1;
+                ItemCollectScript.wichSound = 2;
+            Destroy(this.gameObject);
+            Picked = 0;
+
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class EHSplashParticlesScript : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        Destroy(gameObject, 0.31f);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
