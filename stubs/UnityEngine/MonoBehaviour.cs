@@ -1,0 +1,40 @@
+// Stand-in for the Unity engine, written for this project: MonoBehaviour, coroutines and Invoke.
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool awoken, started;
+
+        public Coroutine StartCoroutine(IEnumerator routine) => Engine.Run(new Coroutine(this, routine));
+
+        public void Invoke(string methodName, float time) => Engine.Run(new Coroutine(this, InvokeLater(methodName, time)));
+
+        IEnumerator InvokeLater(string methodName, float time)
+        {
+            yield return new WaitForSeconds(time);
+            Engine.Call(this, methodName, null);
+        }
+    }
+
+    public class Coroutine
+    {
+        internal readonly MonoBehaviour owner;
+        internal readonly IEnumerator routine;
+        internal double resumeAt;
+        internal long frame;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            this.owner = owner;
+            this.routine = routine;
+        }
+    }
+
+    public class WaitForSeconds
+    {
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) => this.seconds = seconds;
+    }
+}
