@@ -135,6 +135,11 @@ public class PanelStatusScript : MonoBehaviour
             ClassPointsRecquirement = ClassG;
             ClassText.text = "Genius";
         }
+        ClassUpgradeRecquired.text = ClassPointsRecquirement.ToString("00000");
+        if(GameStatusScript.TotalClassPoints >= ClassPointsRecquirement && GameStatusScript.Class < 5f)
+        {
+            GameStatusScript.Class += 1f;
+        }
     }
     public void CheckItems()
     {

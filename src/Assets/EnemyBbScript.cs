@@ -213,7 +213,7 @@ public class EnemyBbScript : MonoBehaviour
             StartCoroutine(OutOfKnockBack());
         }
 
-        if (col.CompareTag("Player")  && OnPlay == 1) 
+        if (col.CompareTag("Player")  && OnPlay == 0) 
         {
             StartCoroutine(PlaySoundVoid());
         }

@@ -206,7 +206,7 @@ public class EnemySlimeCScript : MonoBehaviour
             HitParticlesVoid();
              StartCoroutine(OutOfKnockBack());
         }
-        if(col.CompareTag("Player") && OnPlay == 1)
+        if(col.CompareTag("Player") && OnPlay == 0)
         {
             StartCoroutine(PlaySoundVoid());
         }

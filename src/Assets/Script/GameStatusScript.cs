@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class GameStatusScript : MonoBehaviour
 {
@@ -101,6 +102,14 @@ public class GameStatusScript : MonoBehaviour
         {
             timer += Time.deltaTime;
         }
+        if(Save == 1)
+        {
+            SaveVoid();
+        }
+        if(Load == 1)
+        {
+            LoadVoid();
+        }
 
         SetResolutionVoid();
     }
@@ -131,6 +140,60 @@ public class GameStatusScript : MonoBehaviour
 
         Screen.fullScreen=fullScreenOnBool;
         Screen.SetResolution(screenHight,screenLenght,fullScreenOnBool);
+    }
+
+    public void SaveVoid()
+    {
+        PlayerPrefs.SetFloat("NewGame",NewGame);
+        PlayerPrefs.SetFloat("MaxHealth",MaxHealth);
+        PlayerPrefs.SetFloat("Health",Health);
+        PlayerPrefs.SetFloat("MaxMagic",MaxMagic);
+        PlayerPrefs.SetFloat("Magic",Magic);
+        PlayerPrefs.SetFloat("Defense",Defense);
+        PlayerPrefs.SetFloat("Attack",Attack);
+        PlayerPrefs.SetFloat("Power",Power);
+        PlayerPrefs.SetFloat("Mana",Mana);
+        PlayerPrefs.SetFloat("Agility",Agility);
+        PlayerPrefs.SetFloat("Exp",Exp);
+        PlayerPrefs.SetFloat("ExpFarm",ExpFarm);
+        PlayerPrefs.SetFloat("TotalExp",TotalExp);
+        PlayerPrefs.SetFloat("TotalClassPoints",TotalClassPoints);
+        PlayerPrefs.SetFloat("ClassPoints",ClassPoints);
+        PlayerPrefs.SetFloat("BossA",BossA);
+        PlayerPrefs.SetFloat("SwordB",SwordB);
+        PlayerPrefs.SetFloat("Class",Class);
+        PlayerPrefs.SetFloat("EnemyN",EnemyN);
+        PlayerPrefs.SetFloat("WichRoom",WichRoom);
+        PlayerPrefs.Save();
+    }
+
+    public void LoadVoid()
+    {
+        Load=0;
+        if(PlayerPrefs.HasKey("WichRoom"))
+        {
+            NewGame = PlayerPrefs.GetFloat("NewGame");
+            MaxHealth = PlayerPrefs.GetFloat("MaxHealth");
+            Health = PlayerPrefs.GetFloat("Health");
+            MaxMagic = PlayerPrefs.GetFloat("MaxMagic");
+            Magic = PlayerPrefs.GetFloat("Magic");
+            Defense = PlayerPrefs.GetFloat("Defense");
+            Attack = PlayerPrefs.GetFloat("Attack");
+            Power = PlayerPrefs.GetFloat("Power");
+            Mana = PlayerPrefs.GetFloat("Mana");
+            Agility = PlayerPrefs.GetFloat("Agility");
+            Exp = PlayerPrefs.GetFloat("Exp");
+            ExpFarm = PlayerPrefs.GetFloat("ExpFarm");
+            TotalExp = PlayerPrefs.GetFloat("TotalExp");
+            TotalClassPoints = PlayerPrefs.GetFloat("TotalClassPoints");
+            ClassPoints = PlayerPrefs.GetFloat("ClassPoints");
+            BossA = PlayerPrefs.GetFloat("BossA");
+            SwordB = PlayerPrefs.GetFloat("SwordB");
+            Class = PlayerPrefs.GetFloat("Class");
+            EnemyN = PlayerPrefs.GetFloat("EnemyN");
+            WichRoom = PlayerPrefs.GetFloat("WichRoom");
+            SceneManager.LoadScene("Room"+WichRoom);
+        }
     }
 
     public void AddClassPointsVoid()

@@ -72,7 +72,7 @@ public class EGenericWebScript : MonoBehaviour
         playerPos = Vector2.Distance(transform.position, player.position);
         if (playerPos < rangeAttack && !Attacking)
         {
-            
+            StartCoroutine(AttackVoid());
         }
     }
 

@@ -20,7 +20,7 @@ public class PotionScript : MonoBehaviour
     {
         if(col.CompareTag("Player") && Picked == 0){
             Picked = 1;
-            ItemCollectScript.wichSound = 2;
+            ItemCollectScript.wichSound = 1;
             Destroy(gameObject);
             Picked = 0;
         }
