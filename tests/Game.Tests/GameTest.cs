@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -21,10 +23,25 @@ public abstract class GameTest
 
     protected static string SceneName => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
+    protected static T Add<T>(float x = 0f, string tag = "Untagged") where T : MonoBehaviour
+    {
+        var script = Engine.Add<T>(typeof(T).Name, tag);
+        script.transform.position = new Vector3(x, 0f, 0f);
+        return script;
+    }
+
+    protected static List<GameObject> Clones(string name) => Engine.Scene.Where(g => g.name == name + "(Clone)").ToList();
+
+    protected static bool Alive(Component c) => Engine.Scene.Contains(c.gameObject);
+
+    protected static Transform[] Points(int count) =>
+        Enumerable.Range(0, count).Select(i => Thing("Point", i).transform).ToArray();
+
+    protected static GameObject[] Panels(int count) => Enumerable.Range(0, count).Select(i => new GameObject("Panel" + i)).ToArray();
+
     protected static PlayerScript Player(float x = 0f)
     {
-        var player = Engine.Add<PlayerScript>("Player", "Player");
-        player.transform.position = new Vector3(x, 0f, 0f);
+        var player = Add<PlayerScript>(x, "Player");
         player.AttackAPrefab = Swing("AttackA");
         player.AttackALeftPrefab = Swing("AttackALeft");
         var magic = Engine.Prefab<AttackBScript>("AttackB", "Magic");
@@ -48,11 +65,14 @@ public abstract class GameTest
         return thing;
     }
 
-    // Unity's physics reports that `other` entered the trigger of `touched`.
-    protected static void Touch(GameObject touched, GameObject other) =>
-        touched.SendMessage("OnTriggerEnter2D", other.GetComponent<Collider2D>() ?? other.AddComponent<BoxCollider2D>());
+    // Unity's physics reports that `other` entered the trigger of `touched` (each a GameObject or a component).
+    protected static void Touch(UnityEngine.Object touched, UnityEngine.Object other, string message = "OnTriggerEnter2D")
+    {
+        var collider = Of(other).GetComponent<Collider2D>() ?? Of(other).AddComponent<BoxCollider2D>();
+        Of(touched).SendMessage(message, collider);
+    }
 
-    protected static void Touch(Component touched, Component other) => Touch(touched.gameObject, other.gameObject);
+    static GameObject Of(UnityEngine.Object o) => o as GameObject ?? ((Component)o).gameObject;
 
     protected static void Hold(string key, float seconds)
     {
