@@ -7,9 +7,9 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        public Coroutine StartCoroutine(IEnumerator routine) => Engine.Run(new Coroutine(this, routine));
+        public Coroutine StartCoroutine(IEnumerator routine) => Engine.Start(new Coroutine(this, routine));
 
-        public void Invoke(string methodName, float time) => Engine.Run(new Coroutine(this, InvokeLater(methodName, time)));
+        public void Invoke(string methodName, float time) => Engine.Start(new Coroutine(this, InvokeLater(methodName, time)));
 
         IEnumerator InvokeLater(string methodName, float time)
         {

@@ -12,7 +12,7 @@ public class EnemyActsTests : GameTest
     public void Enemies_MoveTowardsThePlayerInRangeAndStandWhenFarOrInAnEvent(Type type)
     {
         var player = Player(4f);
-        var enemy = (MonoBehaviour)typeof(Engine).GetMethod("Add").MakeGenericMethod(type).Invoke(null, new object[] { "Enemy", "Enemy" });
+        var enemy = Add(type, 0f, "Enemy");
         enemy.transform.position = new Vector3(0f, 1f, 0f);
         Engine.Run(0.5f);
         Assert.InRange(enemy.transform.position.x, 0.5f, 2f);
@@ -199,7 +199,7 @@ public class EnemyActsTests : GameTest
     public void Enemies_PlayTheirSoundOnTouchingThePlayer(Type type)
     {
         Player(1f);
-        var enemy = (MonoBehaviour)typeof(Engine).GetMethod("Add").MakeGenericMethod(type).Invoke(null, new object[] { "Enemy", "Enemy" });
+        var enemy = Add(type, 1f, "Enemy");
         Engine.Step();
         var audio = (AudioSource)type.GetField("audioSource").GetValue(enemy);
         Assert.False(audio.isPlaying);

@@ -5,10 +5,6 @@ using Xunit;
 
 public class EnemyTests : GameTest
 {
-    static MonoBehaviour AddEnemy(Type type, float x = 0f) =>
-        (MonoBehaviour)typeof(GameTest).GetMethod("Add", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
-            .MakeGenericMethod(type).Invoke(null, new object[] { x, "Enemy" });
-
     static float Field(object o, string name) => (float)o.GetType().GetField(name).GetValue(o);
     static void SetField(object o, string name, float value) => o.GetType().GetField(name).SetValue(o, value);
 
@@ -81,7 +77,7 @@ public class EnemyTests : GameTest
         (GameStatusScript.TotalExp, GameStatusScript.Attack, GameStatusScript.Power, GameStatusScript.ExpFarm) = (totalExp, attack, power, expFarm);
         GameStatusScript.Exp = GameStatusScript.ClassPoints = 0f;
         Player(50f);
-        var enemy = AddEnemy(type);
+        var enemy = Add(type, 0f, "Enemy");
         MonoBehaviour target = type == typeof(EnemyOScript) ? Add<EnemyOColliderBaseScript>() : enemy;
         Engine.Step();
         Assert.Equal(maxHP, Field(enemy, "maxHP"));

@@ -23,9 +23,11 @@ public abstract class GameTest
 
     protected static string SceneName => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
-    protected static T Add<T>(float x = 0f, string tag = "Untagged") where T : MonoBehaviour
+    protected static T Add<T>(float x = 0f, string tag = "Untagged") where T : MonoBehaviour => (T)Add(typeof(T), x, tag);
+
+    protected static MonoBehaviour Add(System.Type type, float x = 0f, string tag = "Untagged")
     {
-        var script = Engine.Add<T>(typeof(T).Name, tag);
+        var script = (MonoBehaviour)typeof(Engine).GetMethod("Add").MakeGenericMethod(type).Invoke(null, new object[] { type.Name, tag });
         script.transform.position = new Vector3(x, 0f, 0f);
         return script;
     }
@@ -44,8 +46,7 @@ public abstract class GameTest
         var player = Add<PlayerScript>(x, "Player");
         player.AttackAPrefab = Swing("AttackA");
         player.AttackALeftPrefab = Swing("AttackALeft");
-        var magic = Engine.Prefab<AttackBScript>("AttackB", "Magic");
-        player.AttackBPrefab = magic.gameObject;
+        player.AttackBPrefab = Engine.Prefab<AttackBScript>("AttackB", "Magic").gameObject;
         return player;
     }
 

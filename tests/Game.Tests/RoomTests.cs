@@ -98,7 +98,7 @@ public class RoomTests : GameTest
     [InlineData(typeof(ChangeSceneBScript))]
     public void ChangeScene_APlayerContactFreezesItAndLoadsTheRoomOnce(Type type)
     {
-        var change = (MonoBehaviour)typeof(Engine).GetMethod("Add").MakeGenericMethod(type).Invoke(null, new object[] { "ChangeScene", "ChangeScene" });
+        var change = Add(type, 0f, "ChangeScene");
         var wichScene = type.GetField("wichScene");
         wichScene.SetValue(change, 3f);
         Engine.Step();
