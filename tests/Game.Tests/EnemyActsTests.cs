@@ -9,7 +9,7 @@ public class EnemyActsTests : GameTest
     [InlineData(typeof(EnemyBScript))]
     [InlineData(typeof(EnemyFScript))]
     [InlineData(typeof(EnemyFlyAScript))]
-    public void Enemies_MoveTowardsThePlayerInRangeAndStandWhenFarOrInAnEvent(Type type)
+    public void EnemiesAct_EnemiesMoveTowardsThePlayerInRangeAndStandWhenFarOrInAnEvent(Type type)
     {
         var player = Player(4f);
         var enemy = Add(type, 0f, "Enemy");
@@ -29,7 +29,7 @@ public class EnemyActsTests : GameTest
     }
 
     [Fact]
-    public void EnemyE_SendsItsAttackFourWaysThenWaits()
+    public void EnemiesAct_EnemyESendsItsAttackFourWaysThenWaits()
     {
         Player(2f);
         var enemy = Add<EnemyEScript>(0f, "Enemy");
@@ -48,7 +48,7 @@ public class EnemyActsTests : GameTest
     }
 
     [Fact]
-    public void EnemyG_ProjectileGrowsFadesAndGoes()
+    public void EnemiesAct_EnemyGProjectileGrowsFadesAndGoes()
     {
         Player(2f);
         var enemy = Add<EnemyGScript>(0f, "Enemy");
@@ -63,7 +63,7 @@ public class EnemyActsTests : GameTest
     }
 
     [Fact]
-    public void EnemyH_ProjectileFallsAndSplashesOnTheGround()
+    public void EnemiesAct_EnemyHProjectileFallsAndSplashesOnTheGround()
     {
         Player(2f);
         var enemy = Add<EnemyHScript>(0f, "Enemy");
@@ -88,7 +88,7 @@ public class EnemyActsTests : GameTest
     }
 
     [Fact]
-    public void EGenericD_ShootsSixTimesFromItsPointsThenWaits()
+    public void EnemiesAct_EGenericDShootsSixTimesFromItsPointsThenWaits()
     {
         Player(2f);
         var enemy = Add<EGenericDScript>(0f, "Enemy");
@@ -104,7 +104,7 @@ public class EnemyActsTests : GameTest
     }
 
     [Fact]
-    public void EGenericP_AndWeb_AttackInRangeThenWait()
+    public void EnemiesAct_EGenericPAndWeb_AttackInRangeThenWait()
     {
         Player(2f);
         var p = Add<EGenericPScript>(0f, "Enemy");
@@ -121,7 +121,7 @@ public class EnemyActsTests : GameTest
     }
 
     [Fact]
-    public void FlyA_AttacksWhenThePlayerIsCloseOnItsLeft()
+    public void EnemiesAct_FlyAAttacksWhenThePlayerIsCloseOnItsLeft()
     {
         var player = Player(0.5f);
         var fly = Add<EnemyFlyAScript>(0f, "Enemy");
@@ -144,7 +144,7 @@ public class EnemyActsTests : GameTest
     }
 
     [Fact]
-    public void BigWorm_ShootsInRangeButNotTooClose()
+    public void EnemiesAct_BigWormShootsInRangeButNotTooClose()
     {
         var player = Player(0.5f);
         var worm = Add<EBigWormScript>(0f, "Enemy");
@@ -160,7 +160,7 @@ public class EnemyActsTests : GameTest
     }
 
     [Fact]
-    public void EnemyJ_RisesWithItsAttackCollider()
+    public void EnemiesAct_EnemyJRisesWithItsAttackCollider()
     {
         var player = Player(5f);
         var j = Add<EnemyJScript>(0f, "Enemy");
@@ -173,7 +173,7 @@ public class EnemyActsTests : GameTest
     }
 
     [Fact]
-    public void EnemyO_SwingsAndASwordInItsWindowRejectsIt()
+    public void EnemiesAct_EnemyOSwingsAndASwordInItsWindowRejectsIt()
     {
         Player(1f);
         var o = Add<EnemyOScript>(0f, "Enemy");
@@ -196,7 +196,7 @@ public class EnemyActsTests : GameTest
     [InlineData(typeof(EnemyIScript))]
     [InlineData(typeof(EnemyKScript))]
     [InlineData(typeof(EnemySlimeCScript))]
-    public void Enemies_PlayTheirSoundOnTouchingThePlayer(Type type)
+    public void EnemiesAct_EnemiesPlayTheirSoundOnTouchingThePlayer(Type type)
     {
         Player(1f);
         var enemy = Add(type, 1f, "Enemy");
@@ -209,7 +209,7 @@ public class EnemyActsTests : GameTest
     }
 
     [Fact]
-    public void Particles_GoAfterTheirTime()
+    public void EnemiesAct_ParticlesGoAfterTheirTime()
     {
         var hit = Engine.Add<HitParticlesScript>("Hit");
         var defeat = Engine.Add<DefeatParticlesScript>("Defeat");
@@ -228,7 +228,7 @@ public class EnemyActsTests : GameTest
     }
 
     [Fact]
-    public void EnemyN_FreezesThePlayerShowsItsPanelAndCountsTheEncounter()
+    public void EnemyNEncounter_FreezesThePlayerShowsItsPanelAndCountsTheEncounter()
     {
         var player = Player(1.5f);
         var n = Add<EnemyNScript>(0f, "EnemyN");
@@ -257,7 +257,7 @@ public class EnemyActsTests : GameTest
     }
 
     [Fact]
-    public void EnemyN_OutOfRangeDoesNothing()
+    public void EnemyNEncounter_OutOfRangeDoesNothing()
     {
         Player(2.5f);
         Add<EnemyNScript>(0f, "EnemyN");

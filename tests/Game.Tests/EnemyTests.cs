@@ -9,7 +9,7 @@ public class EnemyTests : GameTest
     static void SetField(object o, string name, float value) => o.GetType().GetField(name).SetValue(o, value);
 
     [Fact]
-    public void EnemyA_IsHurtBySwordAndMagicAndDefeated()
+    public void EnemiesAreHurtAndDefeated_EnemyAIsHurtBySwordAndMagicAndDefeated()
     {
         Player(20f);
         var enemy = Add<EnemyAScript>(0f, "Enemy");
@@ -31,7 +31,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void DefeatedEnemies_DropAnItemAboutOneTimeInThree()
+    public void EnemiesAreHurtAndDefeated_DropAnItemAboutOneTimeInThree()
     {
         Player(20f);
         for (int i = 0; i < 60; i++)
@@ -71,7 +71,7 @@ public class EnemyTests : GameTest
     [InlineData(typeof(EGenericDScript), 8000f, 700f, 20f, 0f, 55f, 88f, 15f, 19f, 15f)]
     [InlineData(typeof(EGenericPScript), 5000f, 30f, 0f, 1f, 35f, 11f, 14f, 15f, 7f)]
     [InlineData(typeof(EGenericWebScript), 0f, 30f, 20f, 0f, 120f, 31f, 10f, 15f, 10f)]
-    public void Enemies_TakeTheirBandsDamageAndGiveTheirExp(Type type, float totalExp, float attack, float power, float expFarm,
+    public void EnemiesAreHurtAndDefeated_TakeTheirBandsDamageAndGiveTheirExp(Type type, float totalExp, float attack, float power, float expFarm,
         float maxHP, float damage, float exp, float classPoints, float totalExpGain)
     {
         (GameStatusScript.TotalExp, GameStatusScript.Attack, GameStatusScript.Power, GameStatusScript.ExpFarm) = (totalExp, attack, power, expFarm);

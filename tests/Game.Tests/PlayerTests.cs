@@ -12,7 +12,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Player_WalksTurnsAndJumps()
+    public void PlayerMovesAndAttacks_WalksTurnsAndJumps()
     {
         var player = PlayerOnGround();
         Input.Press("right");
@@ -35,7 +35,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Player_SwingsTheSwordAndCastsMagic()
+    public void PlayerMovesAndAttacks_SwingsTheSwordAndCastsMagic()
     {
         var player = PlayerOnGround();
         Input.Press("z");
@@ -69,7 +69,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Player_CastsNoMagicUnderTwoMpAndDoesNothingInAnEvent()
+    public void PlayerMovesAndAttacks_CastsNoMagicUnderTwoMpAndDoesNothingInAnEvent()
     {
         var player = PlayerOnGround();
         player.actualMP = 1f;
@@ -86,7 +86,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Player_IsHurtOncePerKnockBackAndHealedByPotions()
+    public void PlayerIsHurtHealsAndIsDefeated_IsHurtOncePerKnockBackAndHealedByPotions()
     {
         var player = PlayerOnGround();
         var sounds = Add<ItemCollectScript>();
@@ -117,7 +117,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Player_PotionsStopAtTheMaximum()
+    public void PlayerIsHurtHealsAndIsDefeated_PotionsStopAtTheMaximum()
     {
         var player = PlayerOnGround();
         player.actualHP = 345f;
@@ -144,7 +144,7 @@ public class PlayerTests : GameTest
     [InlineData(20f, 3f, 26f)]
     [InlineData(20f, 4f, 24f)]
     [InlineData(20f, 5f, 23f)]
-    public void EnemyContact_TakesTheDefenseBandLessTheClassReduction(float defense, float playerClass, float damage)
+    public void PlayerIsHurtHealsAndIsDefeated_EnemyContactTakesTheDefenseBandLessTheClassReduction(float defense, float playerClass, float damage)
     {
         GameStatusScript.Defense = defense;
         GameStatusScript.Class = playerClass;
@@ -155,7 +155,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Player_AtZeroHpOpensTheDefeatPanelThenXLoadsTheMainMenu()
+    public void PlayerIsHurtHealsAndIsDefeated_AtZeroHpOpensTheDefeatPanelThenXLoadsTheMainMenu()
     {
         var player = PlayerOnGround();
         var defeat = Add<PanelDefeatController>();
@@ -218,7 +218,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void Fade_DarkensTheScreenFreezingThePlayerThenFreesIt()
+    public void FadesAndFrameRate_DarkensTheScreenFreezingThePlayerThenFreesIt()
     {
         var transition = Add<TransitionScript>();
         var fps = Add<FPSLimitScript>();

@@ -62,7 +62,7 @@ public class RoomTests : GameTest
     }
 
     [Fact]
-    public void Doors_ShowTheirSignsInRangeAndLoadTheirRooms()
+    public void DoorsAndPassages_DoorsShowTheirSignsInRangeAndLoadTheirRooms()
     {
         var player = Player(5f);
         var door = Add<EntraceAScript>();
@@ -96,7 +96,7 @@ public class RoomTests : GameTest
     [Theory]
     [InlineData(typeof(ChangeSceneAScript))]
     [InlineData(typeof(ChangeSceneBScript))]
-    public void ChangeScene_APlayerContactFreezesItAndLoadsTheRoomOnce(Type type)
+    public void DoorsAndPassages_ChangeSceneAPlayerContactFreezesItAndLoadsTheRoomOnce(Type type)
     {
         var change = Add(type, 0f, "ChangeScene");
         var wichScene = type.GetField("wichScene");
@@ -114,7 +114,7 @@ public class RoomTests : GameTest
     }
 
     [Fact]
-    public void Passage_UpTakesThePlayerToPosBBringingEnemyLOnceAndDownBack()
+    public void DoorsAndPassages_PassageUpTakesThePlayerToPosBBringingEnemyLOnceAndDownBack()
     {
         var player = Player();
         var passage = Add<PassageScript>();
@@ -140,7 +140,7 @@ public class RoomTests : GameTest
     }
 
     [Fact]
-    public void PassageRoom21_UpAndDownMoveThePlayerOnlyInRange()
+    public void DoorsAndPassages_PassageRoom21UpAndDownMoveThePlayerOnlyInRange()
     {
         var player = Player(5f);
         var passage = Add<PassageRoom21Script>();
@@ -197,7 +197,7 @@ public class RoomTests : GameTest
     }
 
     [Fact]
-    public void Continue_BringsBackTheSavedStatsAndRoom()
+    public void ContinueASavedGame_BringsBackTheSavedStatsAndRoom()
     {
         SaveGame();
         Engine.Prefab<MainMenuScript>("Menu").RestartFloat();
@@ -212,7 +212,7 @@ public class RoomTests : GameTest
     }
 
     [Fact]
-    public void Continue_WithNoSaveDoesNothing()
+    public void ContinueASavedGame_WithNoSaveDoesNothing()
     {
         Engine.Add<GameStatusScript>("GameStatus");
         var menu = Engine.Add<MainMenuScript>("MainMenu");
@@ -224,7 +224,7 @@ public class RoomTests : GameTest
     }
 
     [Fact]
-    public void Report_ShowsTheTextsTakesAnAnswerThenSavesAndLoadsTheNextRoom()
+    public void MissionReport_ShowsTheTextsTakesAnAnswerThenSavesAndLoadsTheNextRoom()
     {
         Engine.Add<GameStatusScript>("GameStatus");
         Add<TransitionScript>();
@@ -263,7 +263,7 @@ public class RoomTests : GameTest
     }
 
     [Fact]
-    public void Training_DummiesAppearGiveExpAndTwentyFiveClearTheRoom()
+    public void TrainingRoom_DummiesAppearGiveExpAndTwentyFiveClearTheRoom()
     {
         Engine.Add<ToTrainingRoomScript>("ToTraining");
         Add<TransitionScript>();
