@@ -32,7 +32,7 @@ namespace UnityEngine
             return clone;
         }
 
-        public static void Destroy(GameObject obj, float t = 0f) => Engine.DestroyAt(obj, Time.time + t);
+        public static void Destroy(GameObject obj, float t = 0f) => Engine.DestroyAfter(obj, t);
 
         public static void DontDestroyOnLoad(Object target) => ((target as GameObject) ?? ((Component)target).gameObject).keep = true;
     }
