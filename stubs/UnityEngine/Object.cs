@@ -40,7 +40,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public string tag = "Untagged";
-        internal bool active = true, keep, destroyed, inScene;
+        internal bool active = true, keep, destroyed;
         internal readonly List<Component> components = new List<Component>();
 
         public GameObject(string name = "New Game Object")
