@@ -131,12 +131,6 @@ public class BossTests : GameTest
         var animations = Add<GalleryAnimationScript>();
         animations.BGImage = Panels(3);
         Engine.Step();
-        void Click(System.Action button)
-        {
-            button();
-            Engine.Run(0.3f);
-        }
-
         Click(gallery.PreviusButton);
         Click(animations.PreviusButton);
         Assert.Equal((0, 0), (gallery.wichImage, animations.wichImage));

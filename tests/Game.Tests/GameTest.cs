@@ -82,5 +82,12 @@ public abstract class GameTest
         Input.Release(key);
     }
 
+    // A click on a UI button, then the button's cooldown.
+    protected static void Click(System.Action button)
+    {
+        button();
+        Engine.Run(0.3f);
+    }
+
     protected static void Tap(string key) => Hold(key, 0.02f);
 }

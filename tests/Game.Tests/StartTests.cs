@@ -68,12 +68,6 @@ public class StartTests : GameTest
         var menu = Engine.Add<MainMenuScript>("MainMenu");
         Engine.Step();
         Assert.False(menu.PanelOptions.activeSelf);
-        void Click(System.Action button)
-        {
-            button();
-            Engine.Run(0.3f);
-        }
-
         Click(menu.PanelOptionsButton);
         Assert.True(menu.PanelOptions.activeSelf);
         Click(menu.FullScreenOnButton);
