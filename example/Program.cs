@@ -46,7 +46,11 @@ static class Program
         Input.Release("x");
         float peak = 0f;
         Until(() => !CheckGround.isGrounded, 0.5f);
-        Until(() => (peak = Math.Max(peak, player.transform.position.y)) >= 0f && CheckGround.isGrounded, 3f);
+        Until(() =>
+        {
+            peak = Math.Max(peak, player.transform.position.y);
+            return CheckGround.isGrounded;
+        }, 3f);
         Console.WriteLine($"The player lands, after a jump {peak:0.00} high");
 
         Console.WriteLine("The player swings the sword");
@@ -119,7 +123,7 @@ static class Program
             player.SpawnAttackA.position = at + new Vector3(PlayerScript.faceLeft ? -1f : 1f, 0f, 0f);
             player.SpawnAttackB.position = player.SpawnAttackA.position;
             if (CheckGround.isGrounded && player.rb2D.velocity.y > 0f)
-                feet.gameObject.SendMessage("OnTriggerExit2D", ground.GetComponent<Collider2D>());
+                Touch(feet.gameObject, ground, "OnTriggerExit2D");
             if (!CheckGround.isGrounded && at.y <= 0f && player.rb2D.velocity.y < 0f)
             {
                 player.transform.position = new Vector3(at.x, 0f, at.z);
@@ -140,8 +144,8 @@ static class Program
         return done();
     }
 
-    static void Touch(GameObject touched, GameObject other) =>
-        touched.SendMessage("OnTriggerEnter2D", other.GetComponent<Collider2D>());
+    static void Touch(GameObject touched, GameObject other, string message = "OnTriggerEnter2D") =>
+        touched.SendMessage(message, other.GetComponent<Collider2D>());
 
     static int Fail(string why)
     {
