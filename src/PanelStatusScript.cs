@@ -220,6 +220,7 @@ public class PanelStatusScript : MonoBehaviour
                 if(GameStatusScript.Exp >= 150f && Input.GetKey("x") && ButtonCooldown == 0f)
                 {
                     GameStatusScript.MaxMagic += 10f;
+                    PlayerScript.UpgradeMP = 1f;
                     GameStatusScript.Exp -= 150f;
                     PlayUpgradeSound();
                      StartCoroutine(ButtonCooldownVoid());

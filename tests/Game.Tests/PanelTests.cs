@@ -110,6 +110,7 @@ public class PanelTests : GameTest
     {
         var field = typeof(GameStatusScript).GetField(stat);
         var panel = StatusPanel();
+        var player = Player();
         Engine.Step();
         Tap("s");
         panel.wichPos = pos;
@@ -119,6 +120,7 @@ public class PanelTests : GameTest
         Tap("x");
         Assert.Equal((before + rise, 0f), ((float)field.GetValue(null), GameStatusScript.Exp));
         if (stat == "Mana") Assert.Equal(magic + 5f, GameStatusScript.MaxMagic);
+        Assert.Equal(GameStatusScript.MaxMagic, player.maxMP);
 
         Engine.Run(0.3f);
         field.SetValue(null, cap);
