@@ -51,6 +51,20 @@ public class BossTests : GameTest
     }
 
     [Fact]
+    public void BossA_HealAndMagicNeedTheirMp()
+    {
+        GameStatusScript.Magic = 1f;
+        var boss = Boss();
+        Engine.Run(0.6f);
+        Choose("down");
+        Tap("x");
+        Assert.Equal((1f, false), (boss.PlayerMP, boss.Healing));
+        Choose("down");
+        Tap("x");
+        Assert.Equal((1f, false, 300f), (boss.PlayerMP, boss.Magic, boss.BossHP));
+    }
+
+    [Fact]
     public void BossA_WithSwordBAttacksHarder()
     {
         GameStatusScript.SwordB = 1f;

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -68,7 +70,7 @@ public class EnemyActsTests : GameTest
         Player(2f);
         var enemy = Add<EnemyHScript>(0f, "Enemy");
         var drop = Engine.Prefab<EnemyHProjectilScript>("HDrop");
-        drop.SplashParticles = Engine.Prefab<EHSplashParticlesScript>("Splash").gameObject;
+        drop.SplashParticles = Engine.Prefab<HSplashParticlesScript>("Splash").gameObject;
         enemy.ProjectilPrefab = drop.gameObject;
         Engine.Run(1.9f);
         Assert.Empty(Clones("HDrop"));
@@ -108,7 +110,7 @@ public class EnemyActsTests : GameTest
     {
         Player(2f);
         var p = Add<EGenericPScript>(0f, "Enemy");
-        p.Projectil = Engine.Prefab<EGenericPProjectilScript>("PShot").gameObject;
+        p.Projectil = Engine.Prefab<ProjectilEGPScript>("PShot").gameObject;
         var web = Add<EGenericWebScript>(0f, "Enemy");
         Engine.Run(0.04f);
         Assert.Single(Clones("PShot"));
@@ -170,6 +172,22 @@ public class EnemyActsTests : GameTest
         Engine.Run(0.1f);
         Assert.True(j.AttackColaider.activeSelf);
         Assert.True(j.animator.GetBool("Up"));
+        for (int i = 0; i < 40; i++)
+        {
+            Engine.Step();
+            Assert.True(j.Attacking);
+        }
+        Assert.True(j.animator.GetBool("Up2") && !j.animator.GetBool("Up"));
+
+        for (int i = 0; i < 2; i++)
+        {
+            player.transform.position = new Vector3(5f, 0f, 0f);
+            Engine.Run(0.6f);
+            Assert.False(j.Attacking || j.animator.GetBool("Up2") || j.animator.GetBool("Up3"));
+            player.transform.position = new Vector3(1f, 0f, 0f);
+            Engine.Run(0.6f);
+            Assert.True(j.Attacking && j.animator.GetBool("Up2") && !j.animator.GetBool("Up"));
+        }
     }
 
     [Fact]
@@ -180,14 +198,17 @@ public class EnemyActsTests : GameTest
         Engine.Run(0.3f);
         Touch(o, Thing("Sword"));
         Assert.False(o.Rejected);
+        Engine.Run(0.5f);
+        Assert.True(o.AttackCollider.activeSelf);
         Engine.Run(0.3f);
+        Assert.False(o.AttackCollider.activeSelf);
+
+        Engine.Run(2.5f);
         Assert.True(o.CanReject);
         Touch(o, Thing("Sword"));
         Assert.True(o.Rejected);
         Assert.Equal(o.maxHP, o.actualHP);
         Engine.Run(0.2f);
-        Assert.True(o.AttackCollider.activeSelf);
-        Engine.Run(0.3f);
         Assert.False(o.AttackCollider.activeSelf);
     }
 
@@ -206,6 +227,17 @@ public class EnemyActsTests : GameTest
         Touch(enemy, Thing("Player"));
         Assert.Equal(type.GetField("soundEnemy").GetValue(enemy), audio.clip);
         Assert.True(audio.isPlaying);
+    }
+
+    // Unity attaches a script to an object only from the file named after its class.
+    [Fact]
+    public void EnemiesAct_EveryScriptIsInTheFileOfItsNameSoUnityCanAttachIt()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(dir, "Game.slnx"))) dir = Path.GetDirectoryName(dir);
+        var files = Directory.GetFiles(Path.Combine(dir, "src"), "*.cs", SearchOption.AllDirectories).Select(Path.GetFileNameWithoutExtension);
+        var scripts = typeof(GameStatusScript).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(MonoBehaviour))).Select(t => t.Name);
+        Assert.Empty(scripts.Except(files));
     }
 
     [Fact]

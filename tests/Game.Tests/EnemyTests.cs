@@ -70,7 +70,7 @@ public class EnemyTests : GameTest
     [InlineData(typeof(EGenericBScript), 3000f, 10f, 30f, 0f, 38f, 15f, 12f, 16f, 12f)]
     [InlineData(typeof(EGenericDScript), 8000f, 700f, 20f, 0f, 55f, 88f, 15f, 19f, 15f)]
     [InlineData(typeof(EGenericPScript), 5000f, 30f, 0f, 1f, 35f, 11f, 14f, 15f, 7f)]
-    [InlineData(typeof(EGenericWebScript), 0f, 30f, 20f, 0f, 120f, 31f, 10f, 15f, 10f)]
+    [InlineData(typeof(EGenericWebScript), 0f, 30f, 20f, 0f, 20f, 31f, 10f, 15f, 10f)]
     public void EnemiesAreHurtAndDefeated_TakeTheirBandsDamageAndGiveTheirExp(Type type, float totalExp, float attack, float power, float expFarm,
         float maxHP, float damage, float exp, float classPoints, float totalExpGain)
     {

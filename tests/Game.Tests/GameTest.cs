@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,13 +13,20 @@ public abstract class GameTest
 {
     protected GameTest()
     {
-        Engine.Reset();
+        NewRun();
         Random.InitState(7);
         PlayerPrefs.folder = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Guid.NewGuid());
         Engine.Prefab<MainMenuScript>("Menu").RestartFloat();
         GameStatusScript.Save = GameStatusScript.Load = GameStatusScript.AddClassPoints = 0;
         GameStatusScript.Damage = GameStatusScript.timer = GameStatusScript.TotalClassPoints = 0;
         PlayerScript.ToEvent = 0;
+    }
+
+    // A clean engine, as a new run of the game: the GameStatus kept from an earlier run is gone with it.
+    protected static void NewRun()
+    {
+        Engine.Reset();
+        typeof(GameStatusScript).GetField("gameStatusScript", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     protected static string SceneName => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;

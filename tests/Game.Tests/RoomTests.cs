@@ -32,6 +32,21 @@ public class RoomTests : GameTest
         Assert.Equal((200f, 100f), (next.actualHP, next.actualMP));
     }
 
+    [Fact]
+    public void LeavingARoom_OneGameStatusCountsTheTimeAfterAReturnToItsScene()
+    {
+        Engine.Add<GameStatusScript>("GameStatus");
+        Engine.Step();
+        SceneManager.LoadScene("Advisor");
+        Engine.Step();
+        Engine.Add<GameStatusScript>("GameStatus");
+        Engine.Step();
+        GameStatusScript.timer = 0f;
+        Engine.Run(1f);
+        Assert.Single(Engine.Scene, g => g.GetComponent<GameStatusScript>() != null);
+        Assert.InRange(GameStatusScript.timer, 0.95f, 1.05f);
+    }
+
     [Theory]
     [InlineData(300f, 70f)]
     [InlineData(1000f, 60f)]
@@ -117,7 +132,7 @@ public class RoomTests : GameTest
     public void DoorsAndPassages_PassageUpTakesThePlayerToPosBBringingEnemyLOnceAndDownBack()
     {
         var player = Player();
-        var passage = Add<PassageScript>();
+        var passage = Add<Passage01Script>();
         passage.PosB.position = new Vector3(0f, 10f, 0f);
         Engine.Step();
         Assert.True(passage.ButtonTextA.activeSelf);
@@ -193,7 +208,7 @@ public class RoomTests : GameTest
         GameStatusScript.Save = 1f;
         Engine.Step();
         GameStatusScript.Save = 0f;
-        Engine.Reset();
+        NewRun();
     }
 
     [Fact]
@@ -268,6 +283,7 @@ public class RoomTests : GameTest
         Engine.Add<ToTrainingRoomScript>("ToTraining");
         Add<TransitionScript>();
         var training = Add<TrainingScript>();
+        var fade = Add<FadeWatch>();
         training.Dummy = Engine.Prefab<DummyScript>("Dummy").gameObject;
         training.Pos = Points(6);
         training.wichRoom = 4f;
@@ -292,6 +308,7 @@ public class RoomTests : GameTest
         Touch(Clones("Dummy")[0], Thing("Sword"));
         Engine.Run(0.3f);
         Assert.Equal(1f, PlayerScript.ToEvent);
+        Assert.InRange(fade.frames, 1, 6);
         Engine.Run(1.5f);
         Assert.Equal("Room4", SceneName);
         Assert.Equal((3f, 0f), (MusicScript.wichSong, MusicScript.OnPlay));
@@ -321,5 +338,16 @@ public class RoomTests : GameTest
         again.SwordB = new GameObject("SwordB");
         Engine.Step();
         Assert.False(again.SwordB.activeSelf);
+    }
+}
+
+// Counts the frames whose scripts, after TrainingScript's Update, see the fade asked for.
+public class FadeWatch : MonoBehaviour
+{
+    public int frames;
+
+    void Update()
+    {
+        if (TransitionScript.ExitPanel == 1) frames++;
     }
 }

@@ -236,7 +236,10 @@ public class EnemyOScript : MonoBehaviour
         CanReject=true;
         yield return new WaitForSeconds(0.2f);
         CanReject=false;
-        NoReject=true;
+        if(Rejected == false)
+        {
+            NoReject=true;
+        }
     }
     IEnumerator OutOfKnockBack()
     {

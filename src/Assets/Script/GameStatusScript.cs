@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 public class GameStatusScript : MonoBehaviour
 {
-    private GameStatusScript gameStatusScript;
+    private static GameStatusScript gameStatusScript;
 
     public static float NewGame;
 
@@ -53,7 +53,10 @@ public class GameStatusScript : MonoBehaviour
 
     void Start()
     {
-        gameStatusScript=this;
+        if(gameStatusScript == null)
+        {
+            gameStatusScript=this;
+        }
         DontDestroyOnLoad(this);
 
         if(gameStatusScript != this)

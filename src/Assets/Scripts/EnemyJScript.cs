@@ -36,6 +36,8 @@ public class EnemyJScript : MonoBehaviour
 
     public float OnAttack;
 
+    public bool MovedDown;
+
     public GameObject HitParticles;
     public GameObject EnDefPartic;
     public Transform PointImpact;
@@ -75,6 +77,7 @@ public class EnemyJScript : MonoBehaviour
         ClassPointsB = 40;
 
         Attacking = false;
+        MovedDown = true;
 
         OnAttack = 0;
 
@@ -93,11 +96,11 @@ public class EnemyJScript : MonoBehaviour
         }
 
 
-        if (playerPos > rangeAttack) {
+        if (playerPos > rangeAttack && MovedDown == false) {
             StartCoroutine(MoveDown());
         }
 
-        if (Attacking == false) {
+        if (Attacking == false && MovedDown == false) {
             StartCoroutine(MoveDown());
         }
         
@@ -256,6 +259,7 @@ public class EnemyJScript : MonoBehaviour
 
     IEnumerator MoveUp() {
         Attacking = true;
+        MovedDown = false;
         animator.SetBool("Up", true);
         yield return new WaitForSeconds(0.5f);
         animator.SetBool("Up", false);
@@ -263,6 +267,7 @@ public class EnemyJScript : MonoBehaviour
     }
 
     IEnumerator MoveDown() {
+        MovedDown = true;
         animator.SetBool("Up2", false);
         animator.SetBool("Up3", true);
         yield return new WaitForSeconds(0.5f);

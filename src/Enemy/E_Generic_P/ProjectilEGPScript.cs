@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class EGenericPProjectilScript : MonoBehaviour
+public class ProjectilEGPScript : MonoBehaviour
 {
     // Start is called before the first frame update
     void Start()

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class EHSplashParticlesScript : MonoBehaviour
+public class HSplashParticlesScript : MonoBehaviour
 {
     // Start is called before the first frame update
     void Start()

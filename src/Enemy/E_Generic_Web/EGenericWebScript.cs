@@ -44,7 +44,7 @@ public class EGenericWebScript : MonoBehaviour
 
         if (GameStatusScript.TotalExp < 2500)
         {
-            maxHP = 120;
+            maxHP = 20;
         }
         if (GameStatusScript.TotalExp >= 2500 && GameStatusScript.TotalExp < 4500)
         {

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class PassageScript : MonoBehaviour
+public class Passage01Script : MonoBehaviour
 {
     public float OnRange;
     Transform player;

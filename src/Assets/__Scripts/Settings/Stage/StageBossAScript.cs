@@ -342,7 +342,7 @@ public class StageBossAScript : MonoBehaviour
 
     public void HealButton()
     {
-        if (Healing == false && ButtonCooldown == 0 && StartBattle == 1)
+        if (Healing == false && ButtonCooldown == 0 && StartBattle == 1 && PlayerMP >= 2)
         {
             wichSelectPos = 1;
             StartCoroutine(HealVoid());
@@ -352,7 +352,7 @@ public class StageBossAScript : MonoBehaviour
 
     public void UseMagicButton()
     {
-        if (Magic == false && ButtonCooldown == 0 && StartBattle == 1)
+        if (Magic == false && ButtonCooldown == 0 && StartBattle == 1 && PlayerMP >= 10)
         {
             wichSelectPos = 2;
             StartCoroutine(MagicVoid());

@@ -9,6 +9,7 @@ public class TrainingScript : MonoBehaviour
     public Transform[] Pos;
     public float canSpawn;
     public float spawnCooldown;
+    public float cleared;
 
     public static float DummyAmount;
 
@@ -31,7 +32,7 @@ public class TrainingScript : MonoBehaviour
             StartCoroutine(canSpawnCooldown());
         }
 
-        if(DummyAmount >= 25)
+        if(DummyAmount >= 25 && cleared == 0)
         {
             StartCoroutine(ClearLevel());
         }
@@ -66,6 +67,7 @@ public class TrainingScript : MonoBehaviour
 
     IEnumerator ClearLevel()
     {
+        cleared = 1;
         DummyAmount = 25;
         PlayerScript.ToEvent = 1;
         TransitionScript.ExitPanel = 1;
