@@ -183,21 +183,14 @@ public class EnemyKScript : MonoBehaviour
     }
 
     public void SpawnDropVoid() {
-        int rng;
-        int Res1;
-        int Res2;
-
-        Res1 = 0;
-        Res2 = 1;
-
-        rng = Random.Range(0, 2);
+        int WichItem = Random.Range(0, 2);
 
         if (Random.Range(0, 3) == 1) {
-            if (rng == Res1) {
+            if (WichItem == 0) {
                 Instantiate(ItemDropA, spawnDrop.position, spawnDrop.rotation);
             }
 
-            if (rng == Res2) {
+            if (WichItem == 1) {
                 Instantiate(ItemDropB, spawnDrop.position, spawnDrop.rotation);
             }
 

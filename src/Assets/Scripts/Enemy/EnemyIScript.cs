@@ -136,18 +136,18 @@ public class EnemyIScript  : MonoBehaviour
     }
     public void SpawnDropVoid()
     {
-        int i1 = Random.Range(0, 2);
-        int i2 = Random.Range(0, 3);
+        int RandomID = Random.Range(0, 2);
+        int RandomDrop = Random.Range(0, 3);
 
 
-        if(i2 == 1)
+        if(RandomDrop == 1)
         {
 
-            if(i1 == 0)
+            if(RandomID == 0)
             {
                 Instantiate(ItemDropA, spawnDrop.position, spawnDrop.rotation);
             }
-            if (i1 == 1)
+            if (RandomID == 1)
             {
                 Instantiate(ItemDropB, spawnDrop.position, spawnDrop.rotation);
             }

@@ -345,16 +345,16 @@ public class EBigWormScript : MonoBehaviour
     
     public void SpawnDropVoid()
     {
-        int Aux = UnityEngine.Random.Range(0, 2);
-        int Aux2 = UnityEngine.Random.Range(0, 3);
+        int RandomID = UnityEngine.Random.Range(0, 2);
+        int RandomDrop = UnityEngine.Random.Range(0, 3);
 
-        if(Aux2 == 1)
+        if(RandomDrop == 1)
         {
-            if (Aux == 0)
+            if (RandomID == 0)
             {
                 Instantiate(ItemDropA, spawnDrop.position, spawnDrop .rotation);
             }
-            if (Aux == 1)
+            if (RandomID == 1)
             {
                 Instantiate(ItemDropB, spawnDrop.position, spawnDrop.rotation);
             }
