@@ -60,11 +60,11 @@ public class EnemyFlyAScript  : MonoBehaviour
         if(playerPos < rangePersecution && playerPos > rangeAttack && Attacking == false && KnockBack == false && PlayerScript.ToEvent == 0)
         {
             //Persecucion con rigidbody 2D
-            Vector2 temp = new Vector2(player.position.x, transform.position.y);
+            Vector2 movingPlayer = new Vector2(player.position.x, transform.position.y);
 
-            Vector2 target = Vector2.MoveTowards(transform.position, temp, enemySpeed * Time.deltaTime);
+            Vector2 movingEnemy = Vector2.MoveTowards(transform.position, movingPlayer, enemySpeed * Time.deltaTime);
 
-            rb2D.MovePosition(target);
+            rb2D.MovePosition(movingEnemy);
         }
 
         if(playerPos < rangeAttack && Attacking == false && player.position.x < transform.position.x && PlayerScript.ToEvent == 0)

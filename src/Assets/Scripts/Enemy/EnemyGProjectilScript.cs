@@ -19,35 +19,35 @@ public class EnemyGProjectilScript  : MonoBehaviour
 
     IEnumerator ChangeColorIdle()
     {
-        Color temp1 = new Color(1f, 1f, 1f, 1f);
-        Color temp2 = new Color(1f, 1f, 1f, 0.78431374f);
-        Color temp3 = new Color(1f, 1f, 1f, 0.5882353f);
-        Color temp4 = new Color(1f, 1f, 1f, 0.39215687f);
-        Color temp5 = new Color(1f, 1f, 1f, 0.19607843f);
-        Color temp6 = new Color(1f, 1f, 1f, 0f);
+        Color colorA = new Color(1f, 1f, 1f, 1f);
+        Color colorB = new Color(1f, 1f, 1f, 0.78431374f);
+        Color colorC = new Color(1f, 1f, 1f, 0.5882353f);
+        Color colorD = new Color(1f, 1f, 1f, 0.39215687f);
+        Color colorE = new Color(1f, 1f, 1f, 0.19607843f);
+        Color colorF = new Color(1f, 1f, 1f, 0f);
 
 
-        spriteRenderer.color = temp1;
+        spriteRenderer.color = colorA;
 
         yield return new WaitForSeconds(0.3f);
 
-        spriteRenderer.color = temp2;
+        spriteRenderer.color = colorB;
 
         yield return new WaitForSeconds(0.1f);
 
-        spriteRenderer.color = temp3;
+        spriteRenderer.color = colorC;
 
         yield return new WaitForSeconds(0.1f);
 
-        spriteRenderer.color = temp4;
+        spriteRenderer.color = colorD;
 
         yield return new WaitForSeconds(0.1f);
 
-        spriteRenderer.color = temp5;
+        spriteRenderer.color = colorE;
 
         yield return new WaitForSeconds(0.1f);
 
-        spriteRenderer.color = temp6;
+        spriteRenderer.color = colorF;
 
         yield return new WaitForSeconds(0.1f);
 
