@@ -32,7 +32,7 @@ public class EnemyOScript : MonoBehaviour
 
     public float actualHP;
     public float maxHP;
-    public static float SD,MD;
+    public static float SwordHit,MagicHit;
 
     public float Exp;
     public float ClassPoints;
@@ -49,8 +49,8 @@ public class EnemyOScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        SD=0;
-        MD=0;
+        SwordHit=0;
+        MagicHit=0;
         if (GameStatusScript.TotalExp < 2500)
         {
             maxHP = 22;
@@ -101,15 +101,15 @@ public class EnemyOScript : MonoBehaviour
             StartCoroutine(AttackVoid());
         }
 
-        if(SD == 1)
+        if(SwordHit == 1)
         {
-            SD = 0;
+            SwordHit = 0;
             DownHP();
             CheckHP();
         }
-        if(MD == 1)
+        if(MagicHit == 1)
         {
-            MD = 0;
+            MagicHit = 0;
             DownHPM();
             CheckHP();
         }

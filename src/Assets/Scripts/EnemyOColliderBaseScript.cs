@@ -33,18 +33,18 @@ public class EnemyOColliderBaseScript : MonoBehaviour
 
     IEnumerator OutOfKnockBackA() {
         KnockBack = true;
-        EnemyOScript.SD = 1;
+        EnemyOScript.SwordHit = 1;
         yield return new WaitForSeconds(0.1f);
-        EnemyOScript.SD = 0;
+        EnemyOScript.SwordHit = 0;
         yield return new WaitForSeconds(0.1f);
         KnockBack = false;
     }
 
     IEnumerator OutOfKnockBackB() {
         KnockBack = true;
-        EnemyOScript.MD = 1;
+        EnemyOScript.MagicHit = 1;
         yield return new WaitForSeconds(0.1f);
-        EnemyOScript.MD = 0;
+        EnemyOScript.MagicHit = 0;
         yield return new WaitForSeconds(0.1f);
         KnockBack = false;
     }
