@@ -39,16 +39,16 @@ public class GameStatusScript : MonoBehaviour
     public static bool fullScreenOnBool;
     public bool fullScreenOnBoolbool;
 
-    public int screenHight,screenLenght;
+    public int screenWidth,screenHeight;
 
     private void Awake() 
     {
         screenSize=0;
-        screenLenght=720;
-        screenHight=1280;
+        screenHeight=720;
+        screenWidth=1280;
         fullScreenOnBool=false;
 
-        Screen.SetResolution(screenHight,screenLenght,fullScreenOnBool);
+        Screen.SetResolution(screenWidth,screenHeight,fullScreenOnBool);
     }
 
     void Start()
@@ -121,28 +121,28 @@ public class GameStatusScript : MonoBehaviour
     {
         if(screenSize == 0)
         {
-            screenLenght=720;
-            screenHight=1280;
+            screenHeight=720;
+            screenWidth=1280;
         }
         if(screenSize == 1)
         {
-            screenLenght=768;
-            screenHight=1360;
+            screenHeight=768;
+            screenWidth=1360;
         }
         if(screenSize == 2)
         {
-            screenLenght=720;
-            screenHight=1280;
+            screenHeight=720;
+            screenWidth=1280;
         }
         if(screenSize == 3)
         {
-            screenLenght=504;
-            screenHight=890;
+            screenHeight=504;
+            screenWidth=890;
             fullScreenOnBool=false;
         }
 
         Screen.fullScreen=fullScreenOnBool;
-        Screen.SetResolution(screenHight,screenLenght,fullScreenOnBool);
+        Screen.SetResolution(screenWidth,screenHeight,fullScreenOnBool);
     }
 
     public void SaveVoid()
