@@ -3,7 +3,6 @@ using UnityEngine;
 public class CameraFollowScript : MonoBehaviour
 {
     public GameObject follow;
-    GameObject camFollow;
     public Vector2 minCamPos;
     public Vector2 maxCamPos;
 
@@ -26,9 +25,8 @@ public class CameraFollowScript : MonoBehaviour
 
     void FixedUpdate()
     {
-        camFollow = follow;
-        float posX = Mathf.SmoothDamp(transform.position.x, camFollow.transform.position.x + 3f, ref velocity.x, smoothTime);
-        float posY = camFollow.transform.position.y + 3f;
+        float posX = Mathf.SmoothDamp(transform.position.x, follow.transform.position.x + 3f, ref velocity.x, smoothTime);
+        float posY = follow.transform.position.y + 3f;
 
         transform.position = new Vector3(Mathf.Clamp(posX, minCamPos.x, maxCamPos.x), Mathf.Clamp(posY, minCamPos.y, maxCamPos.y), transform.position.z);
     }
