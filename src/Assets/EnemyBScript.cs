@@ -109,7 +109,7 @@ public class EnemyBScript : MonoBehaviour
     public void DownHP()
     {
 
-        if (GameStatusScript.Attack >= 00 && GameStatusScript.Attack < 10 ) 
+        if (GameStatusScript.Attack >= 0 && GameStatusScript.Attack < 10 ) 
         {
             DamageA = 1;
         }

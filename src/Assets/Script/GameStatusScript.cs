@@ -223,10 +223,8 @@ public class GameStatusScript : MonoBehaviour
         float sum = ClassPoints + add - Damage;
 
         TotalClassPoints+=sum;
-        timer=0;
         timer = Time.deltaTime;
         AddClassPoints=0;
-        sum=0;
         Damage=0;
     }
 }
