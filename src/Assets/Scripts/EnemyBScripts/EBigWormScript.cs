@@ -238,7 +238,7 @@ public class EBigWormScript : MonoBehaviour
         spriteRenderer.color = colorA;
         yield return new WaitForSeconds(0.1f);
         spriteRenderer.color = colorB;
-        yield return new WaitForSeconds(0.1f); ;
+        yield return new WaitForSeconds(0.1f);
         spriteRenderer.color = colorC;
         yield return new WaitForSeconds(0.2f);
         spriteRenderer.color = colorA;
