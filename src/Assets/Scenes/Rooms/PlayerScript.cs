@@ -395,7 +395,7 @@ public class PlayerScript : MonoBehaviour
         {
             rb2D.velocity += Vector2.up * Physics2D.gravity.y * (fallMultiplier - 1) * Time.deltaTime;
         }
-        else if (rb2D.velocity.y > 0 && !Input.GetKeyDown ("x") && ToEvent == 0)
+        else if (rb2D.velocity.y > 0 && !Input.GetKey ("x") && ToEvent == 0)
         {
             rb2D.velocity += Vector2.up * Physics2D.gravity.y * (lowJumpMultiplier - 1) * Time.deltaTime;
         }
