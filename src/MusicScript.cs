@@ -16,6 +16,7 @@ public class MusicScript : MonoBehaviour
         if(GameObject.FindGameObjectsWithTag("MusicBG").Length >1)
         {
             Destroy(gameObject);
+            gameObject.SetActive(false);
         }
         DontDestroyOnLoad(gameObject);
         audioSource.volume = .25f;
