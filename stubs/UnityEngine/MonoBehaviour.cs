@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine, written for this project: MonoBehaviour, coroutines and Invoke.
 using System.Collections;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -8,6 +9,12 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.Start(new Coroutine(this, routine));
+
+        // By name, as Unity does: only a coroutine started by its name can be stopped by its name.
+        public Coroutine StartCoroutine(string methodName) => Engine.Start(new Coroutine(this,
+            (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null), methodName));
+
+        public void StopCoroutine(string methodName) => Engine.Stop(this, methodName);
 
         public void Invoke(string methodName, float time) => Engine.Start(new Coroutine(this, InvokeLater(methodName, time)));
 
@@ -22,13 +29,15 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;
+        internal readonly string methodName;
         internal double resumeAt;
         internal long frame;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName = null)
         {
             this.owner = owner;
             this.routine = routine;
+            this.methodName = methodName;
         }
     }
 

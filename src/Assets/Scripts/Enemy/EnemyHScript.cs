@@ -67,7 +67,7 @@ public class EnemyHScript  : MonoBehaviour
 
         if (playerPos < rangeAttack && Attacking == false && AttackCooldown == 0)
         {
-            StartCoroutine(AttackCooldownVoid());
+            StartCoroutine("AttackCooldownVoid");
         }
 
 
@@ -83,6 +83,7 @@ public class EnemyHScript  : MonoBehaviour
 
         if (playerPos > rangeAttack)
         {
+            StopCoroutine("AttackCooldownVoid");
             Attacking = false;
             canSpawn = 0;
             AttackCooldown = 0;
