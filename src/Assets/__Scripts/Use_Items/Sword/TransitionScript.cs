@@ -38,6 +38,8 @@ public class TransitionScript : MonoBehaviour
         {
             StartCoroutine(TransitionExitPanel());
         }
+
+        ClearTransition();
     }
 
     void ClearTransition()
@@ -79,6 +81,7 @@ public class TransitionScript : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         TransitionSprite.color = colorF;
 
+        yield return new WaitForSeconds(0.1f);
         TransitionSprite.color = colorG;
 
         yield return new WaitForSeconds(0.5f);
@@ -119,6 +122,7 @@ public class TransitionScript : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         TransitionSprite.color = colorF;
 
+        yield return new WaitForSeconds(0.1f);
         TransitionSprite.color = colorG;
 
         yield return new WaitForSeconds(0.5f);
