@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine, written for this project: MonoBehaviour, coroutines and Invoke.
 using System.Collections;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -11,8 +10,8 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.Start(new Coroutine(this, routine));
 
         // By name, as Unity does: only a coroutine started by its name can be stopped by its name.
-        public Coroutine StartCoroutine(string methodName) => Engine.Start(new Coroutine(this,
-            (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null), methodName));
+        public Coroutine StartCoroutine(string methodName) =>
+            Engine.Start(new Coroutine(this, (IEnumerator)Engine.Call(this, methodName, null), methodName));
 
         public void StopCoroutine(string methodName) => Engine.Stop(this, methodName);
 
